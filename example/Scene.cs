@@ -89,7 +89,7 @@ public class Scene
 	void Wire(string field, object value) => game.GetType().GetField(field)?.SetValue(game, value);
 
 	// Calls the method of that name on every script that has one, as the engine's messages do.
-	void Send(string message) 
+	void Send(string message)
 	{
 		foreach (MonoBehaviour script in scripts)
 		{

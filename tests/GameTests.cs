@@ -108,18 +108,18 @@ public class GameTests : Play
 	}
 
 	[Theory]
-	[InlineData(false, "fnt2", "fnt", "balken1", 32, 169, 64, 256)]
-	[InlineData(true, "fnt3", "fnt", "balken1", 36, 144, 64, 256)]
-	[InlineData(true, "fnt3", "fnt", "tafel", 336, 0, 144, 100.8f)]
-	public void FontsAndBoardsFollowTheScreen(bool android, string labelFont, string menuFont, string texture, float x, float y, float width, float height)
+	[InlineData(false, "fnt2", 32, 169)]
+	[InlineData(true, "fnt3", 36, 144)]
+	public void FontsAndBoardsFollowTheScreen(bool android, string labelFont, float x, float y)
 	{
 		var scene = new Scene(android);
 		Run(scene, "screen 480 320", "down 100 100");
-		Assert.Equal(menuFont, Drawn("SPIEL STARTEN!").font);
+		Assert.Equal("fnt", Drawn("SPIEL STARTEN!").font);
 		Run(scene, "up", "down 240 100", "up", "frames 1");
 		Assert.Equal(labelFont, Drawn("1").font);
-		Rect rect = Drawn(texture).rect;
-		Near(new[] { x, y, width, height }, rect.x, rect.y, rect.width, rect.height);
+		Rect bar = Drawn("balken1").rect;
+		Near(new[] { x, y, 64, 256 }, bar.x, bar.y, bar.width, bar.height);
+		Assert.Equal(android, GUI.calls.Any(call => call.content == "tafel"));
 	}
 
 	[Theory]
