@@ -16,7 +16,7 @@ public class Scene
 	public readonly GameObject arrow;
 	public readonly GameObject blinker;
 	public readonly GameObject title;
-	public readonly GameObject wall;
+	readonly GameObject wall;
 	readonly List<GameObject> objects = new List<GameObject>();
 	readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 
@@ -47,6 +47,7 @@ public class Scene
 		GameObject cheer = Add("Cheer");
 		GameObject boo = Add("Boo");
 		wall = Add("Wall", new Vector3(kickSpot.x, 0, wallZ));
+		wall.AddComponent<AudioSource>();
 		Script<Colli>(wall);
 
 		Wire("Ball", ball.GetComponent<Rigidbody>());
@@ -58,7 +59,6 @@ public class Scene
 		Wire("title", title);
 		Wire("Cheer", cheer.AddComponent<AudioSource>());
 		Wire("Boo", boo.AddComponent<AudioSource>());
-		wall.AddComponent<AudioSource>();
 		foreach (string font in new[] { "fnt", "fnt2", "fnt3", "fnt4", "fnt5" })
 		{
 			Wire(font, new Font(font));
