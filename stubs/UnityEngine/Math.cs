@@ -61,8 +61,7 @@ namespace UnityEngine
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
-			t = Math.Clamp(t, 0, 1);
-			var q = new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
+			var q = new Quaternion(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t), Mathf.Lerp(a.w, b.w, t));
 			float length = MathF.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
 		}
