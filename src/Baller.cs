@@ -362,9 +362,9 @@ public class Baller : MonoBehaviour {
 			
 			// fliegt am tor vorbei
 			
-			if (Ball.transform.position.z > 1191.999f){
-				// Past the goal line a hit can no longer be counted, and the boo plays only when
-				// no goal was scored this shot.
+			if (Ball.transform.position.z > 1191.999f && Trooper == 0){
+				// Past the goal line a hit can no longer be counted, and the boo plays once, only
+				// when no goal was scored this shot.
 				Trooper = 1;
  				if (Treffer == 0)this.Boo.audio.Play();
 			}

@@ -402,9 +402,9 @@ public partial class Baller_android : MonoBehaviour
 				}
 			}
 			// Once the ball passes z 1192 without a hit, the shot is marked as decided and a boo
-			// plays. Trooper stops any later hit from counting, and the marker is rechecked every
-			// frame.
-			if (Ball.transform.position.z > 1191.999f)
+			// plays once. Trooper stops any later hit from counting, and the boo from playing again
+			// in later frames.
+			if (Ball.transform.position.z > 1191.999f && Trooper == 0)
 			{
 				Trooper = 1;
 				if (Treffer == 0)

@@ -84,7 +84,7 @@ public class GameTests : Play
 		Run(scene, goal1, "up", "frames 1000");
 		Assert.Equal(1, game.Punkte);
 		Assert.Equal(3, game.Schuesse);
-		Assert.Equal(new[] { "Ball", "Wall", "Boo" }, Sounds().Distinct());
+		Assert.Equal(new[] { "Ball", "Wall", "Boo" }, Sounds());
 	}
 
 	[Theory]
