@@ -144,10 +144,10 @@ public partial class Baller_android : MonoBehaviour
 		}
 		if (gameState == 1)
 		{
-			Vector3 vector = Blinker.transform.position;
+			Vector3 hidden = Blinker.transform.position;
 			// Moving the marker to y = -1000 hides it off screen without disabling it.
-			float num = vector.y = -1000;
-			Vector3 vector2 = Blinker.transform.position = vector; ;
+			hidden.y = -1000;
+			Blinker.transform.position = hidden;
 		}
 		if (gameState == 2)
 		{
@@ -155,43 +155,40 @@ public partial class Baller_android : MonoBehaviour
 			// must match the hit boxes checked in state 4.
 			if (Schuesse == 1 || Schuesse == 3 || Schuesse == 5)
 			{
-				Vector3 vector3 = Blinker.transform.position;
-				float num2 = vector3.x = 991.38f;
-				Vector3 vector4 = Blinker.transform.position = vector3; ;
-				Vector3 vector5 = Blinker.transform.position;
-				float num3 = vector5.y = -3.932f;
-				Vector3 vector6 = Blinker.transform.position = vector5; ;
-				Vector3 vector7 = Blinker.transform.position;
-				float num4 = vector7.z = 1189.066f;
-				Vector3 vector8 = Blinker.transform.position = vector7; ;
+				Vector3 position = Blinker.transform.position;
+				position.x = 991.38f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.y = -3.932f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.z = 1189.066f;
+				Blinker.transform.position = position;
 			}
 			else
 			{
-				Vector3 vector9 = Blinker.transform.position;
-				float num5 = vector9.x = 953.776f;
-				Vector3 vector10 = Blinker.transform.position = vector9; ;
-				Vector3 vector11 = Blinker.transform.position;
-				float num6 = vector11.y = 18.72f;
-				Vector3 vector12 = Blinker.transform.position = vector11; ;
-				Vector3 vector13 = Blinker.transform.position;
-				float num7 = vector13.z = 1189.066f;
-				Vector3 vector14 = Blinker.transform.position = vector13; ;
+				Vector3 position = Blinker.transform.position;
+				position.x = 953.776f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.y = 18.72f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.z = 1189.066f;
+				Blinker.transform.position = position;
 			}
 			sizer += 0.2f;
 			// Sin(sizer) * 10 gives a scale from -10 to 10. When the value is negative the marker
 			// is mirrored, so it appears to pulse.
-			float f = Mathf.Sin(sizer) * 10;
-			Vector3 vector15 = Blinker.transform.localScale;
-			float num8 = vector15.x = f;
-			Vector3 vector16 = Blinker.transform.localScale = vector15; ;
-			float f2 = Mathf.Sin(sizer) * 10;
-			Vector3 vector17 = Blinker.transform.localScale;
-			float num9 = vector17.y = f2;
-			Vector3 vector18 = Blinker.transform.localScale = vector17; ;
-			float f3 = Mathf.Sin(sizer) * 10;
-			Vector3 vector19 = Blinker.transform.localScale;
-			float num10 = vector19.z = f3;
-			Vector3 vector20 = Blinker.transform.localScale = vector19; ;
+			Vector3 scale = Blinker.transform.localScale;
+			scale.x = Mathf.Sin(sizer) * 10;
+			Blinker.transform.localScale = scale;
+			scale = Blinker.transform.localScale;
+			scale.y = Mathf.Sin(sizer) * 10;
+			Blinker.transform.localScale = scale;
+			scale = Blinker.transform.localScale;
+			scale.z = Mathf.Sin(sizer) * 10;
+			Blinker.transform.localScale = scale;
 			Cam.renderer.enabled = true;
 			shadower.renderer.enabled = true;
 			if (Input.GetButton("Fire1"))
@@ -203,41 +200,38 @@ public partial class Baller_android : MonoBehaviour
 		{
 			if (Schuesse == 1 || Schuesse == 3 || Schuesse == 5)
 			{
-				Vector3 vector21 = Blinker.transform.position;
-				float num11 = vector21.x = 991.38f;
-				Vector3 vector22 = Blinker.transform.position = vector21; ;
-				Vector3 vector23 = Blinker.transform.position;
-				float num12 = vector23.y = -3.932f;
-				Vector3 vector24 = Blinker.transform.position = vector23; ;
-				Vector3 vector25 = Blinker.transform.position;
-				float num13 = vector25.z = 1189.066f;
-				Vector3 vector26 = Blinker.transform.position = vector25; ;
+				Vector3 position = Blinker.transform.position;
+				position.x = 991.38f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.y = -3.932f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.z = 1189.066f;
+				Blinker.transform.position = position;
 			}
 			else
 			{
-				Vector3 vector27 = Blinker.transform.position;
-				float num14 = vector27.x = 953.776f;
-				Vector3 vector28 = Blinker.transform.position = vector27; ;
-				Vector3 vector29 = Blinker.transform.position;
-				float num15 = vector29.y = 18.72f;
-				Vector3 vector30 = Blinker.transform.position = vector29; ;
-				Vector3 vector31 = Blinker.transform.position;
-				float num16 = vector31.z = 1189.066f;
-				Vector3 vector32 = Blinker.transform.position = vector31; ;
+				Vector3 position = Blinker.transform.position;
+				position.x = 953.776f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.y = 18.72f;
+				Blinker.transform.position = position;
+				position = Blinker.transform.position;
+				position.z = 1189.066f;
+				Blinker.transform.position = position;
 			}
 			sizer += 0.2f;
-			float f4 = Mathf.Sin(sizer) * 10;
-			Vector3 vector33 = Blinker.transform.localScale;
-			float num17 = vector33.x = f4;
-			Vector3 vector34 = Blinker.transform.localScale = vector33; ;
-			float f5 = Mathf.Sin(sizer) * 10;
-			Vector3 vector35 = Blinker.transform.localScale;
-			float num18 = vector35.y = f5;
-			Vector3 vector36 = Blinker.transform.localScale = vector35; ;
-			float f6 = Mathf.Sin(sizer) * 10;
-			Vector3 vector37 = Blinker.transform.localScale;
-			float num19 = vector37.z = f6;
-			Vector3 vector38 = Blinker.transform.localScale = vector37; ;
+			Vector3 scale = Blinker.transform.localScale;
+			scale.x = Mathf.Sin(sizer) * 10;
+			Blinker.transform.localScale = scale;
+			scale = Blinker.transform.localScale;
+			scale.y = Mathf.Sin(sizer) * 10;
+			Blinker.transform.localScale = scale;
+			scale = Blinker.transform.localScale;
+			scale.z = Mathf.Sin(sizer) * 10;
+			Blinker.transform.localScale = scale;
 			touch = Input.mousePosition;
 			xt = ((int)touch.x);
 			yt = ((int)touch.y);
@@ -299,9 +293,9 @@ public partial class Baller_android : MonoBehaviour
 		}
 		if (gameState == 4)
 		{
-			Vector3 vector39 = Blinker.transform.position;
-			float value = vector39.y = -1000;
-			Vector3 vector40 = Blinker.transform.position = vector39; ;
+			Vector3 hidden = Blinker.transform.position;
+			hidden.y = -1000;
+			Blinker.transform.position = hidden;
 			Cam.renderer.enabled = false;
 			shadower.renderer.enabled = false;
 			timeCount--;
@@ -419,9 +413,9 @@ public partial class Baller_android : MonoBehaviour
 		}
 		if (gameState == 8 || gameState == 9)
 		{
-			Vector3 vector41 = Blinker.transform.position;
-			float num23 = vector41.y = -1000;
-			Vector3 vector42 = Blinker.transform.position = vector41; ;
+			Vector3 hidden = Blinker.transform.position;
+			hidden.y = -1000;
+			Blinker.transform.position = hidden;
 		}
 		// The field of view is picked from the aspect ratio: 57 up to 1.45, 51 up to 1.75, 47 for
 		// wider screens.
