@@ -566,11 +566,11 @@ public partial class Baller_android : MonoBehaviour
 
 	public virtual Rect screenRect(float tx, float ty, float tw, float th)
 	{
-		float num = tx * Screen.width;
+		float x = tx * Screen.width;
 		float y = ty * Screen.height;
-		float num2 = tw * Screen.width;
+		float width = tw * Screen.width;
 		float height = th * Screen.height;
-		return new Rect(num, y, num2, height);
+		return new Rect(x, y, width, height);
 	}
 
 	/// <summary>
@@ -591,11 +591,11 @@ public partial class Baller_android : MonoBehaviour
 	/// </summary>
 	public virtual Rect scRect(float tx, float ty, float tw, float th)
 	{
-		float num = tx * Screen.width;
+		float x = tx * Screen.width;
 		float y = ty * Screen.height;
-		float num2 = tw * Screen.width;
-		float width = th * Screen.width;
-		return new Rect(num, y, num2, width);
+		float width = tw * Screen.width;
+		float height = th * Screen.width;
+		return new Rect(x, y, width, height);
 	}
 	public virtual void Main()
 	{
