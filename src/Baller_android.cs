@@ -271,13 +271,13 @@ public partial class Baller_android : MonoBehaviour
 				gameState = 4;
 				// The force is shotForce + Bumm / 12. With the defaults, power runs from about 5.1
 				// to 12.6, depending on the bar at release.
-				float num22 = shotForce + Bumm / 12;
+				float force = shotForce + Bumm / 12;
 				// The shot direction is the Cam object's local up axis in world space. Each
 				// component is truncated to an int, so only whole steps of direction take effect.
 				xoff = ((int)(Cam.transform.TransformPoint(0, 1, 0).x - Cam.transform.position.x));
 				yoff = ((int)(Cam.transform.TransformPoint(0, 1, 0).y - Cam.transform.position.y));
 				zoff = ((int)(Cam.transform.TransformPoint(0, 1, 0).z - Cam.transform.position.z));
-				Ball.AddForce(new Vector3(xoff, yoff, zoff) * num22);
+				Ball.AddForce(new Vector3(xoff, yoff, zoff) * force);
 				Ball.angularVelocity = new Vector3(5, 0, 0.2f);
 				timeCount = countMax;
 				// Treffer and Trooper reset per shot. Together they allow only one score or boo
@@ -419,11 +419,11 @@ public partial class Baller_android : MonoBehaviour
 		}
 		// The field of view is picked from the aspect ratio: 57 up to 1.45, 51 up to 1.75, 47 for
 		// wider screens.
-		float num24 = 1f * Screen.width / Screen.height;
-		Debug.Log(num24);
-		if (!(num24 <= 1.45f))
+		float aspect = 1f * Screen.width / Screen.height;
+		Debug.Log(aspect);
+		if (!(aspect <= 1.45f))
 		{
-			if (!(num24 <= 1.75f))
+			if (!(aspect <= 1.75f))
 			{
 				this.camera.fov = 47;
 			}
@@ -465,15 +465,15 @@ public partial class Baller_android : MonoBehaviour
 		GUI.DrawTexture(scRect(0.7f, 0, 0.3f, 0.21f), tafel, ScaleMode.StretchToFill, true, 0);
 		// The label positions are taken from the scoreboard rectangle, so the points and shot
 		// counts scale with the board.
-		float num = 1f * scRect(0.7f, 0, 0.3f, 0.21f).width / 3.5f;
-		num += scRect(0.68f, 0, 0.3f, 0.21f).x;
-		float num2 = 1f * scRect(0.7f, 0, 0.3f, 0.21f).width / 3.2f;
-		float num3 = 1f * scRect(0.7f, 0, 0.3f, 0.21f).height / 1.8f;
-		float num4 = 1f * scRect(0.7f, 0, 0.3f, 0.21f).height / 1.8f;
+		float labelX = scRect(0.7f, 0, 0.3f, 0.21f).width / 3.5f;
+		labelX += scRect(0.68f, 0, 0.3f, 0.21f).x;
+		float labelWidth = scRect(0.7f, 0, 0.3f, 0.21f).width / 3.2f;
+		float labelY = scRect(0.7f, 0, 0.3f, 0.21f).height / 1.8f;
+		float labelHeight = scRect(0.7f, 0, 0.3f, 0.21f).height / 1.8f;
 		string text = string.Empty + Punkte;
-		GUI.Label(new Rect(num - 10, num3, num2, num4), text);
+		GUI.Label(new Rect(labelX - 10, labelY, labelWidth, labelHeight), text);
 		string text2 = string.Empty + Schuesse;
-		GUI.Label(new Rect(num + num2 * 1.5f, num3, num2, num4), text2);
+		GUI.Label(new Rect(labelX + labelWidth * 1.5f, labelY, labelWidth, labelHeight), text2);
 		if (Screen.width > 1100)
 		{
 			GUI.skin.font = fnt4;
@@ -530,8 +530,8 @@ public partial class Baller_android : MonoBehaviour
 		{
 			// The bar height is Bumm / 340 of the screen height. It grows upward from 0.8, so a
 			// power of 89 fills about 0.26 of the screen.
-			float num5 = Bumm / 340;
-			GUI.DrawTexture(bummRect(0.075f, 0.8f - num5, 0.128f, num5), balken2);
+			float barHeight = Bumm / 340;
+			GUI.DrawTexture(bummRect(0.075f, 0.8f - barHeight, 0.128f, barHeight), balken2);
 			GUI.DrawTexture(bummRect(0.075f, 0.45f, 0.2f, 0.8f), balken1);
 		}
 		if (gameState == 8)
