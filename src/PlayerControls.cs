@@ -46,8 +46,8 @@ public partial class PlayerControls : MonoBehaviour
 		}
 		// Roll and pitch ease 20 percent of the way toward the input-driven target each step.
 		// Pitch is then scaled by 1.055 and offset by -2.58.
-		euler.z = Mathf.Lerp(euler.z, -vector.x * maxTurnLean, 0.2f);
-		euler.x = Mathf.Lerp(euler.x, vector.y * maxTilt, 0.2f);
+		euler.z = Mathf.Lerp(euler.z, -vector.x * maxTurnLean, normalizedSpeed);
+		euler.x = Mathf.Lerp(euler.x, vector.y * maxTilt, normalizedSpeed);
 		euler.x *= 1.055f;
 		euler.x -= 2.58f;
 		Quaternion b = Quaternion.Euler(euler);
